@@ -1,0 +1,7 @@
+/// <summary>
+/// Named values of Communicator.gameState.
+/// </summary>
+public static class States
+{
+	public const int inGame = 0;
+}
