@@ -126,13 +126,17 @@ public class FreeModeScript : MonoBehaviour
     {
         PlayerPrefs.SetInt("reasonForAd", reason);
         PlayerPrefs.Save();
-        adsObject.SendMessage("ShowRewardedVideoAd");
+        adsObject.SendMessage("ShowRewardedVideo");
 
 
     }
 
     public void PreLoadAds()
     {
+        if (adsObject != null)
+        {
+            adsObject.SendMessage("CacheInterstitialNew");
+        }
     }
 
 }
