@@ -73,6 +73,7 @@ public class GPGSScript
 
     public static void SignOutOfServices()
     {
+        PlayGamesPlatform.Instance.SignOut();
     }
 
     public static bool CheckIfLoggedIn()

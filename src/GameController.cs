@@ -111,6 +111,8 @@ public class GameController : MonoBehaviour
 
 	public GameObject					lowAmmoText;
 
+	public	string						leaderboardId;			//play services leaderboard that the level's points are posted to
+
 	#region TempHolders
 	bool								finishCalled;			//a bool to hold, if levelcomplete panel is showing up or not
 	#endregion
@@ -872,6 +874,7 @@ public class GameController : MonoBehaviour
 
 	public void PostScoresToLeaderboards ()
 	{
+		GPGSScript.PostScoreToLeaderboard (leaderboardId, stats.totalPoints);
 	}
 
 	public void UpdateZombieKillsAchievementProgress (int killCount)

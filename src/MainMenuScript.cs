@@ -781,6 +781,8 @@ public class MainMenuScript : MonoBehaviour
     }
 	public void CheckIfPlayServicesLoggedIn()
     {
+		playServicesLogoutButton.SetActive(GPGSScript.CheckIfLoggedIn());
+		playServicesLoginButton.SetActive(!GPGSScript.CheckIfLoggedIn());
     }
 	public void SettingsButtonPressed()
     {
@@ -788,6 +790,7 @@ public class MainMenuScript : MonoBehaviour
     }
 	public void PlayServicesLoginButtonPressed()
     {
+		GPGSScript.AuthenticateUser();
     }
 	public void PlayServicesLogOutButtonPressed()
     {
