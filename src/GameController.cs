@@ -130,9 +130,9 @@ public class GameController : MonoBehaviour
 
 	void Awake ()
 	{
-		// Both stored values are used directly as array indices, so they must be within the
-		// lengths of vehicles and startPositions.
-		player = (GameObject)Instantiate(vehicles [PlayerPrefs.GetInt ("selectedVehicleId",0)], startPositions [PlayerPrefs.GetInt ("currentLevel", 0)].position, Quaternion.identity);//a 3d model of truck is created depening on PlayerSettings
+		// Both stored values are used as array indices, so they must be within the lengths of
+		// vehicles and startPositions; endless level 99 starts at startPositions [0].
+		player = (GameObject)Instantiate(vehicles [PlayerPrefs.GetInt ("selectedVehicleId",0)], startPositions [PlayerPrefs.GetInt ("currentLevel", 0) == 99 ? 0 : PlayerPrefs.GetInt ("currentLevel", 0)].position, Quaternion.identity);//a 3d model of truck is created depening on PlayerSettings
 		Debug.Log ("Instantiated");
 		// Music defaults to on (1) when the key is absent. Shadows below default to off (0).
 		if (PlayerPrefs.GetInt ("isMusicOn", 1) == 1) {												//setting music on or off based on PlayeerSettings
@@ -799,7 +799,9 @@ public class GameController : MonoBehaviour
 
 	public void UpdateAllValues ()																//A method to update values in one call, discussed it before.
 	{
-
+		totalCash.text = "" + PlayerPrefs.GetInt ("totalCash", 0);
+		totalHealthPacks.text = "" + PlayerPrefs.GetInt ("HealthPacks", 0);
+		totalBulletCountText.text = "" + PlayerPrefs.GetInt ("TotalBullets", 0);
 	}
 
 	public void ResetDamageOverlay ()															//Uses to remove the damage overlay that shows up when hit, this method is called when user uses health pack
