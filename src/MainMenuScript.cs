@@ -900,9 +900,8 @@ public class MainMenuScript : MonoBehaviour
             // diff is the time left until 24 hours after the last stored time. For example, last
             // 10:00 and now 15:30 the next day leaves -5:30, so the wheel can open.
             TimeSpan diff = LastTime.AddHours(24).Subtract(CurrentTime);
-            // The wheel counts as still waiting while the seconds or minutes part of diff is
-            // positive.
-            if (diff.Seconds > 0 || diff.Minutes > 0)
+            // The wheel counts as still waiting while any time is left.
+            if (diff.TotalSeconds > 0)
             {
                
             }
