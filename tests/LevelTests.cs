@@ -164,13 +164,17 @@ public class LevelTests
 	{
 		Play.Start ();
 		PlayerPrefs.SetInt ("totalCash", 250);
-		Play.Level (0, "GameController.UseHealthPack");
+		Play.Level (0, "GameController.ShowShop");
 		Assert.True (Play.Shown ("ShopPanel") && Play.Shown ("PausePanel"));
 		Assert.Equal ("250", Play.Text ("ShopCashText"));
 		Play.Run ("GameController.PurchaseBulletPackWithCoins 1", "GameController.PurchaseHealthPackWithCoins 1");
 		Assert.Equal (("50", "1", "100"), (Play.Text ("ShopCashText"), Play.Text ("HealthPacksText"), Play.Text ("BulletsText")));
 		Play.Run ("GameController.PurchaseHealthPackWithCoins 1", "GameController.PurchaseBulletPackWithCoins 1");
 		Assert.Equal ((50, 1, 100), (Play.Pref ("totalCash"), Play.Pref ("HealthPacks"), Play.Pref ("TotalBullets")));
+		Game.shopPanel.SetActive (false);
+		Play.Run ("GameController.ResumeButtonPressed", "GameController.UseHealthPack");
+		Assert.True (Play.Shown ("ShopPanel"));
+		Assert.Equal (1, Play.Pref ("HealthPacks"));
 		Communicator.GetInstance ().targetHealth = 40;
 		Play.Run ("GameController.ResumeButtonPressed", "wait 0.02");
 		Assert.True (Game.damageOverlay.color.a > 0);
@@ -185,7 +189,7 @@ public class LevelTests
 		string output = Play.Level (0, "GameController.AnnounceHeadShot", "GameController.BodyShot", "GameController.Hit");
 		Assert.Contains ("Sound headshot", output);
 		Assert.Equal ((1, 1), (Play.Pref ("Headshots"), Play.Pref ("kills")));
-		Assert.True (Game.headshotsTextOnHUD.GetComponent<Animation> ().isPlaying && Game.killsTextOnHUD.GetComponent<Animation> ().isPlaying);
+		Assert.True (Game.headshotsTextOnHUD.gameObject.GetComponent<Animation> ().isPlaying && Game.killsTextOnHUD.gameObject.GetComponent<Animation> ().isPlaying);
 		Assert.Equal ((1f, 0f), (Game.clawOverlays [0].clawImage.color.a, Game.clawOverlays [1].clawImage.color.a));
 		Play.Run ("GameController.Hit");
 		Assert.Equal (1f, Game.clawOverlays [1].clawImage.color.a);

@@ -78,7 +78,6 @@ namespace UnityEngine
 		internal void Attach (Component component)
 		{
 			component.gameObject = this;
-			component.name = name;
 			components.Add (component);
 		}
 
@@ -103,8 +102,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-
-		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 
 		internal virtual Component Clone () => (Component)MemberwiseClone ();
 	}
