@@ -73,6 +73,9 @@ public static class Program
 			return toggle.isOn ? ": on" : ": off";
 		if (g.GetComponent<Slider> () is Slider slider)
 			return ": " + slider.value.ToString (CultureInfo.InvariantCulture);
+		if (g.GetComponent<Image> () is Image image)
+			return ": " + (image.sprite ? image.sprite.name + ", " : "") + "alpha " + image.color.a.ToString (CultureInfo.InvariantCulture)
+				+ ", scale " + g.transform.localScale.x.ToString (CultureInfo.InvariantCulture);
 		return "";
 	}
 

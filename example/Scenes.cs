@@ -92,7 +92,7 @@ public static class Scenes
 		menu.bloomToggle = Add<Toggle> ("BloomToggle", main);
 		menu.senstivitySlider = Add<Slider> ("SensitivitySlider", main);
 		Lerp_Vector3 lerp = Add<Lerp_Vector3> ("MenuImageMotion");
-		lerp.image = Make ("MenuImage", main).transform;
+		lerp.image = Add<Image> ("MenuImage", main).transform;
 		lerp.image.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 		lerp.to = new Vector3 (1, 1, 1);
 		lerp.speed = 1;
