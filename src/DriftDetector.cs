@@ -63,8 +63,8 @@ public class DriftDetector : MonoBehaviour
 			// gives 1.92, which adds 1.
 			currentPoints = (int)(Time.deltaTime * (stats.carSpeed) * driftScoreConstant) + currentPoints;
 
-			// Only the first drifting frame after a drift ended moves the finished drift's points
-			// into the bucket and raises the multiplier.
+			// Only the first drifting frame after a drift ended, before its points were banked,
+			// moves the finished drift's points into the bucket and raises the multiplier.
 			if (increaseMultiplierPossible)
 			{
 				SaveScoreForMultiplier();
@@ -96,6 +96,7 @@ public class DriftDetector : MonoBehaviour
 			// new multiplier of 1.
 			ResetMultiplier();
 			scoreSaved = true;
+			increaseMultiplierPossible = false;
 		}
 
 		if (stats.carHit)

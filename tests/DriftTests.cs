@@ -35,6 +35,8 @@ public class DriftTests
 		Play.Run ("wait 0.98", "drive 0 0 0", "wait 3.1");
 		Assert.Equal ("1 x", Play.Text ("MultiplierText"));
 		Assert.Equal ("403", Play.Text ("DriftScoreText"));
+		Play.Run ("drive 0.5 0.5 60", "wait 0.02");
+		Assert.Equal ("1 x", Play.Text ("MultiplierText"));
 	}
 
 	[Fact]
