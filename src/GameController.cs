@@ -498,15 +498,17 @@ public class GameController : MonoBehaviour
 			// Removes the failure payout, so a continue cannot bank it twice.
 			PlayerPrefs.SetInt ("totalCash", PlayerPrefs.GetInt ("totalCash", 0) - tempCash);
 			PlayerPrefs.Save ();
-			player.transform.position = startPositions [0].position;
+			player.transform.position = startPositions [level].position;
+			stats.startTime = Time.timeSinceLevelLoad;											//the level's whole time again, or a time-up failure ends it at once
 			// 130 is above the 100 cap, so the damage overlay stays idle until health falls below
 			// 100 again.
 			stats.targetHealth = 130;
 			stats.gameState = 0;
-			Time.timeScale = 0;
+			Time.timeScale = 1;
 
 			HUD.SetActive (true);
 			levelFailedPanel.SetActive (false);
+			pausePanel.SetActive (false);														//opened by ShowRewardedVidelAd while the video ran
 		}
 		else if (reason == 3 ) {															//multiplying cash to 2x
 			Debug.Log ("TempCash in Reason 3 : " + tempCash);

@@ -117,16 +117,18 @@ public class LevelTests
 	public void AFailedLevelContinuesByVideoOrTwoGems ()
 	{
 		Play.Start ();
-		Play.Level (0, "wait 61", "GameController.ContinueUsingGemPressed");
+		PlayerPrefs.SetInt ("Unlocked12", 1);
+		Play.Level (1, "wait 71", "GameController.ContinueUsingGemPressed");
 		Assert.True (Play.Shown ("ContinueVideoPanel"));
 		GameObject car = GameObject.FindGameObjectWithTag ("Player");
 		car.transform.position = new Vector3 (5, 0, 50);
-		Play.Run ("GameController.ContinueUsingRewardedVideoPressed");
-		Assert.Equal ((0, 0f), (Play.Pref ("totalCash"), car.transform.position.z));
-		Assert.True (Play.Shown ("HUD") && !Play.Shown ("LevelFailedPanel"));
+		Play.Run ("GameController.ContinueUsingRewardedVideoPressed", "wait 1");
+		Assert.Equal ((0, 100f, 1f), (Play.Pref ("totalCash"), car.transform.position.z, Time.timeScale));
+		Assert.Equal ("69", Play.Text ("TimeText"));
+		Assert.True (Play.Shown ("HUD") && !Play.Shown ("LevelFailedPanel") && !Play.Shown ("PausePanel"));
 		PlayerPrefs.SetInt ("Gems", 3);
-		Play.Run ("GameController.ResumeButtonPressed", "wait 0.1", "GameController.ContinueUsingGemPressed");
-		Assert.Equal (1, Play.Pref ("Gems"));
+		Play.Run ("wait 70", "GameController.ContinueUsingGemPressed", "wait 1");
+		Assert.Equal ((1, 1f), (Play.Pref ("Gems"), Time.timeScale));
 		Assert.True (Play.Shown ("HUD") && !Play.Shown ("LevelFailedPanel"));
 	}
 
