@@ -255,7 +255,7 @@ public class GameController : MonoBehaviour
 	void LateUpdate ()
 	{
 		// Timer, failure and damage checks run only while driving. Any other state freezes them.
-		if (stats.gameState == 0) {
+		if (stats.gameState == States.inGame) {
 			if (level != 99) {
 				// The int cast truncates, so 71.9 seconds shows as "71".
 				timeRemaining.text = "" + (int)(stats.levelTime + stats.startTime - Time.timeSinceLevelLoad);	//updating time remaining
@@ -331,7 +331,7 @@ public class GameController : MonoBehaviour
 		// Tilt is recalibrated to the current device angle before play continues.
 		stats.calibrationValue = Input.acceleration.y;
 		Time.timeScale = 1;
-		stats.gameState = 0;
+		stats.gameState = States.inGame;
 		pausePanel.SetActive (false);
 		// Moving startTime forward by the gap keeps levelTime + startTime - now where it was when
 		// the pause began.
@@ -503,7 +503,7 @@ public class GameController : MonoBehaviour
 			// 130 is above the 100 cap, so the damage overlay stays idle until health falls below
 			// 100 again.
 			stats.targetHealth = 130;
-			stats.gameState = 0;
+			stats.gameState = States.inGame;
 			Time.timeScale = 1;
 
 			HUD.SetActive (true);
